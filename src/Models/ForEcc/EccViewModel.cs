@@ -1,0 +1,88 @@
+using System;
+using System.Windows;
+using System.Windows.Input;
+using CYTENIA.Advance.TDP.DT.CommonServices;
+using CYTENIA.Advance.TDP.DT.Models.Shared;
+using CYTENIA.Advance.TDP.DT.Utils;
+
+namespace CYTENIA.Advance.TDP.DT.Models.ForEcc
+{
+    internal class EccViewModel : AutoDiscoveryViewModel
+    {
+        private readonly EccConfigTesting conectivityClient;
+
+        public EccViewModel()
+        {
+            RoleName = Utils.LocExtension.GetResourceByKey("EccMode");
+            ExplanationText = Utils.LocExtension.GetResourceByKey("EccExplanation");
+            conectivityClient = new EccConfigTesting();
+            conectivityClient.ActionStarted += ConectivityClientOnActionStarted;
+            // The finished flag is set straight from the event, off the UI thread.
+            conectivityClient.ActionFinished+= (sender, args) => AreTestActionsFinished = true;
+            // TestConnectivity and Login run the same action under the same condition.
+            TestConnectivity = new RelayCommand(DoLogin, CanConnect);
+            TestAutoDiscovery = new RelayCommand(DoTestAutoDiscovery, CanTestAutoDiscovery);
+            Login = new RelayCommand(DoLogin, CanConnect);
+        }
+
+        public string RoleName { get; set; }
+
+        public override int ActionsCount
+        {
+            get { return conectivityClient.ActionsCount; }
+        }
+
+        public ICommand Login { get; private set; }
+        public ICommand TestAutoDiscovery { get; private set; }
+        public ICommand TestConnectivity { get; private set; }
+
+        protected override ClientType GetClientType()
+        {
+            return ClientType.ECC;
+        }
+
+        protected override bool ValidateUrl()
+        {
+            throw new NotSupportedException();
+        }
+
+        protected override string GetUriPath()
+        {
+            // Port 52222 and the service path are the same in both formats; change them together.
+            return string.Format("net.tcp://{0}:52222/EcDashboardServiceTest", UriPath);
+        }
+
+        protected override string GetSelectedEndpointUriPath()
+        {
+            return string.Format("net.tcp://{0}:52222/EcDashboardServiceTest", SelectedEndpoint.UriPath);
+        }
+
+        /// <summary>
+        /// The old results are cleared and the finished flag reset before starting, so the list
+        /// holds only this run.
+        /// </summary>
+        private void DoLogin(object obj)
+        {
+            var settings = GetSettings();
+            TestActions.Clear();
+            AreTestActionsFinished = false;
+            // The bare host of the selected endpoint is passed, not the formatted net.tcp address.
+            conectivityClient.Start(SelectedEndpoint.UriPath, settings);
+        }
+
+        private void DoTestAutoDiscovery(object e)
+        {
+            // Endpoints found earlier are cleared before a new discovery pass.
+            Endpoints.Clear();
+            DiscoveryClient.AutoDiscovery(typeof(CYTENIA.Advance.TDP.DT.Models.ForEcs.IEcConsoleServiceTest));
+        }
+
+        private void ConectivityClientOnActionStarted(Shared.TestConnectivityViewModel testConnectivityViewModel)
+        {
+            var action = testConnectivityViewModel;
+            // The add goes through the dispatcher because the event is raised on the background
+            // task.
+            Application.Current.Dispatcher.BeginInvoke(new Action(() => TestActions.Add(action)));
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Linq;
+using System.ServiceModel;
+using CYTENIA.Advance.TDP.DT.Models.Shared;
+using CYTENIA.Advance.TDP.DT.Utils;
+
+namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
+{
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, Namespace = "http://evsanor.com/EcDashboardServiceTest/2012/07")]
+    public class EcDashboardServiceTest : IEcDashboardServiceTest
+    {
+        public ClientSettings PingDashboard()
+        {
+            var dashboardViewModel = (EcsViewModel)ApplicationViewModel.Instance.CurrentViewModel;
+
+            var oheAdminTest = dashboardViewModel.TestActions.FirstOrDefault(x => x.ClientSettings.Any());
+
+            if (oheAdminTest != null)
+            {
+                return oheAdminTest.ClientSettings.FirstOrDefault();
+            }
+            return null;
+        }
+
+        public string GetEcStreamServiceAddress()
+        {
+            return App.EcAddress;
+        }
+    }
+     
+}

@@ -1,0 +1,3 @@
+namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
+{
+}

@@ -1,0 +1,57 @@
+using System;
+using System.ServiceModel;
+using CYTENIA.Advance.TDP.DT.Models.ForDashboard;
+using CYTENIA.Advance.TDP.DT.Models.ForEcs;
+
+namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
+{
+    /// <summary>
+    /// Helper class to create channels to the remote dashboard
+    /// </summary>
+    public static class DashboardCommunicationHelper
+    {/// <summary>
+        /// Creates a new connection channel with the Awarding Body Dashboard
+        /// </summary>
+        public static IEcStreamServiceTest CreateStreamClient(string dashboardAddress)
+        {
+            var address = dashboardAddress;
+
+            // Uses the same streamed settings and 100000000 byte limit as the host, so large
+            // packages are not rejected on either side.
+            var binding = new NetTcpBinding(SecurityMode.None)
+            {
+                TransferMode = TransferMode.Streamed,
+                MaxReceivedMessageSize = 100000000
+            };
+
+            var addr = new EndpointAddress(address);
+            var channel = new ChannelFactory<IEcStreamServiceTest>(binding, addr);
+            return channel.CreateChannel();
+        }
+
+        /// <summary>
+        /// Create a new Dashboard Client object to a remote address
+        /// </summary>
+        /// <param name="callback">The callback instance implementation</param>
+        /// <returns>The channel object to call the remote service</returns>
+        public static IDashboardServiceTest CreateClient(string dashboardAddress, DashboardServiceCallback callback)
+        {
+            // Sets CloseTimeout to one day, where DashboardClient sets ReceiveTimeout, so a long
+            // receive can still time out at the default.
+            var binding = new NetTcpBinding(SecurityMode.None)
+            {
+                CloseTimeout = new TimeSpan(1, 0, 0, 0),
+                ReliableSession =
+                {
+                    Ordered = true,
+                    InactivityTimeout = new TimeSpan(1 ,0 ,0 ,0)
+                }
+            };
+
+            var address = new EndpointAddress(dashboardAddress);
+            var context = new InstanceContext(callback);
+            var channel = new DuplexChannelFactory<IDashboardServiceTest>(context, binding, address);
+            return channel.CreateChannel();
+        }
+    }
+}
