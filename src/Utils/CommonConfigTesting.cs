@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.ServiceModel;
 using CYTENIA.Advance.TDP.DT.Models.ForEcs;
-using CYTENIA.Advance.TDP.DT.Models.ForTdpCentral;
 using CYTENIA.Advance.TDP.DT.Models.Shared;
 
 namespace CYTENIA.Advance.TDP.DT.Utils

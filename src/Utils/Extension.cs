@@ -18,6 +18,14 @@ namespace CYTENIA.Advance.TDP.DT.Utils
         }
 
         /// <summary>
+        /// Looks the string up as a resource key, as LocExtension.GetResourceByKey does.
+        /// </summary>
+        public static string GetResourceByKey(this string resourceKey)
+        {
+            return LocExtension.GetResourceByKey(resourceKey);
+        }
+
+        /// <summary>
         /// Raise an EventHandler event
         /// </summary>
         /// <param name="handler">EventHandler instance</param>

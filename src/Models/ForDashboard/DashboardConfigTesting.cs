@@ -6,10 +6,8 @@ using System.Net.NetworkInformation;
 using System.ServiceModel;
 using System.Threading.Tasks;
 using System.Windows;
-using CYTENIA.Advance.TDP.DT.CommonServices;
 using CYTENIA.Advance.TDP.DT.Models.ForEcs;
 using CYTENIA.Advance.TDP.DT.Models.Shared;
-using CYTENIA.Advance.TDP.DT.Properties;
 using CYTENIA.Advance.TDP.DT.StatusBar;
 using CYTENIA.Advance.TDP.DT.Utils;
 

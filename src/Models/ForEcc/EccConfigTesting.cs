@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using CYTENIA.Advance.TDP.DT.MessageBoxView;
 using CYTENIA.Advance.TDP.DT.Utils;
 using System.ServiceModel;
 using CYTENIA.Advance.TDP.DT.Models.Shared;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using CYTENIA.Advance.TDP.DT.CommonServices;
 using CYTENIA.Advance.TDP.DT.Models.Shared;
 using CYTENIA.Advance.TDP.DT.Utils;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Input;
-using CYTENIA.Advance.TDP.DT.MessageBoxView;
 using CYTENIA.Advance.TDP.DT.Models.Shared;
 using CYTENIA.Advance.TDP.DT.StatusBar;
 using CYTENIA.Advance.TDP.DT.Utils;
