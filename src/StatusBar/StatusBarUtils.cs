@@ -1,4 +1,5 @@
 using System;
+using System.Windows;
 using CYTENIA.Advance.TDP.DT.Models.Shared;
 using CYTENIA.Advance.TDP.DT.Utils;
 
@@ -33,10 +34,12 @@ namespace CYTENIA.Advance.TDP.DT.StatusBar
         }
 
         /// <summary>
-        /// Runs the action against the status bar; every public method goes through here.
+        /// Runs the action against the status bar; every public method goes through here. Callers
+        /// run on background tasks, so the action goes through the application's dispatcher.
         /// </summary>
         private static void DoOnStatusBar(Action<DiangnosticToolStatusBar> action)
         {
+            Application.Current.Dispatcher.BeginInvoke(new Action(() => action(ApplicationViewModel.StatusBar)));
         }
     }
 }
