@@ -25,6 +25,11 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcc
 
         public bool TestRunning { get; private set; }
 
+        public override int ActionsCount
+        {
+            get { return testActions.Count; }
+        }
+
         private string addr;
         private IEcConsoleServiceTest ecConsoleServiceClient;
 

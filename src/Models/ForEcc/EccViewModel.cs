@@ -48,12 +48,12 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcc
         protected override string GetUriPath()
         {
             // Port 52222 and the service path are the same in both formats; change them together.
-            return string.Format("net.tcp://{0}:52222/EcDashboardServiceTest", UriPath);
+            return string.Format("net.tcp://{0}:52222/EcConsoleServiceTest", UriPath);
         }
 
         protected override string GetSelectedEndpointUriPath()
         {
-            return string.Format("net.tcp://{0}:52222/EcDashboardServiceTest", SelectedEndpoint.UriPath);
+            return string.Format("net.tcp://{0}:52222/EcConsoleServiceTest", SelectedEndpoint.UriPath);
         }
 
         /// <summary>
@@ -65,8 +65,8 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcc
             var settings = GetSettings();
             TestActions.Clear();
             AreTestActionsFinished = false;
-            // The bare host of the selected endpoint is passed, not the formatted net.tcp address.
-            conectivityClient.Start(SelectedEndpoint.UriPath, settings);
+            // The console service address of the selected endpoint is passed, not the bare host.
+            conectivityClient.Start(GetSelectedEndpointUriPath(), settings);
         }
 
         private void DoTestAutoDiscovery(object e)
