@@ -28,6 +28,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
                     {2, () => CanWriteInMyDocuments("Cytenia.Advance.Tdp.ExamCentreService")},
                     {3, VerifyNetVersion},
                     {5, DownloadPackageFromAwardingBody},
+                    {6, UploadResponsesToAwardingBody},
                     {7, () => LoadSystemInfo(ClientType.ECS) != null}
                 };
 
@@ -144,7 +145,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
                 }
                 ((ICommunicationObject)proxy).Close();
                 action.ActionResult = false;
-                action.Message = "ErrorUploadToAbDashboard".GetResourceByKey();
+                action.Message = string.Format("ErrorDownloadFromAbDashboard".GetResourceByKey(), Resource.FsBinding);
                 return false;
             }
             catch (EndpointNotFoundException ex)
@@ -152,11 +153,11 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
                 // Each exception type gets its own user message; the catch order matters because
                 // EndpointNotFoundException and FaultException derive from CommunicationException,
                 // which has to be caught after them.
-                return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), "EndpointNotFound".GetResourceByKey()));
+                return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), Resource.FsBinding, "EndpointNotFound".GetResourceByKey(), ex.Message));
             }
             catch (TimeoutException ex)
             {
-                return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), "TimeOut".GetResourceByKey()));
+                return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), Resource.FsBinding, "TimeOut".GetResourceByKey(), ex.Message));
             }
             catch (FaultException fex)
             {
@@ -168,7 +169,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             }
             catch (Exception ex)
             {
-                return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), "UnknownError".GetResourceByKey()));
+                return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), Resource.FsBinding, "UnknownError".GetResourceByKey(), ex.Message));
             }
         }
 
@@ -188,22 +189,21 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
                 using (var stream = new System.IO.MemoryStream(testData))
                 {
                     var result = proxy.TestUpload(stream);
-                    // A false reply leaves ActionResult and Message unset, so this step shows no
-                    // error text.
-                    if (result)                    
+                    action.ActionResult = result;
+                    if (!result)
                     {
-                        action.ActionResult = true;
+                        action.Message = string.Format("FailUploadToAbDashboard".GetResourceByKey(), Resource.FsBinding);
                     }
                     return result;
                 }
             }
             catch (EndpointNotFoundException ex)
             {
-                return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), "EndpointNotFound".GetResourceByKey()));
+                return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), Resource.FsBinding, "EndpointNotFound".GetResourceByKey(), ex.Message));
             }
             catch (TimeoutException ex)
             {
-                return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), "TimeOut".GetResourceByKey()));
+                return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), Resource.FsBinding, "TimeOut".GetResourceByKey(), ex.Message));
             }
             catch (FaultException fex)
             {
@@ -215,7 +215,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             }
             catch (Exception ex)
             {
-                return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), "UnknownError".GetResourceByKey()));
+                return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), Resource.FsBinding, "UnknownError".GetResourceByKey(), ex.Message));
             }
         }
 
