@@ -9,7 +9,7 @@ namespace DiagnosticTool.Tests
     public class ManualHostTests
     {
         [Fact]
-        public void TdpAddsAWellFormedHostOnceAndSelectingItFillsTheField()
+        public void TdpOffersToAddOnlyAWellFormedUnlistedHostAndSelectingItFillsTheField()
         {
             var tdp = new TdpViewModel();
             Assert.False(tdp.AddManual.CanExecute(null));
