@@ -13,6 +13,11 @@ namespace DiagnosticTool.Tests
         private static string ReadTodaysPart()
         {
             var path = Path.Combine(Environment.CurrentDirectory, "Log.log.zip");
+            if (!File.Exists(path))
+            {
+                // Not written yet: the log creates the package on its own thread.
+                return string.Empty;
+            }
             try
             {
                 using (var package = Package.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read))
@@ -24,9 +29,9 @@ namespace DiagnosticTool.Tests
                     }
                 }
             }
-            catch (IOException)
+            catch (Exception e) when (e is IOException || e is FileFormatException)
             {
-                // The log writes on its own thread and holds the package while it does.
+                // The log writes on its own thread and holds the package, or has only just created it.
                 return string.Empty;
             }
         }
