@@ -30,11 +30,12 @@ namespace CYTENIA.Advance.TDP.DT.Utils
         protected bool CanWriteInMyDocuments(string assemblyName)
         {
             var actionCreateLog = new TestConnectivityViewModel { ActionName = LocExtension.GetResourceByKey("CheckLogFileCreation") };
+            string logFolder = null;
             try
             {
                 ActionStarted.Raise(actionCreateLog);
                 var myDocuments = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                var logFolder = Path.Combine(myDocuments, "Logs\\");
+                logFolder = Path.Combine(myDocuments, "Logs\\");
                 if (!Directory.Exists(logFolder))
                 {
                     Directory.CreateDirectory(logFolder);
@@ -53,7 +54,7 @@ namespace CYTENIA.Advance.TDP.DT.Utils
                 Diagnostic.Write(ex);
                 StatusBarUtils.Error(ex.Message);
                 actionCreateLog.ActionResult = false;
-                actionCreateLog.Message = LocExtension.GetResourceByKey("CreateLogFileError");
+                actionCreateLog.Message = string.Format(LocExtension.GetResourceByKey("CreateLogFileError"), logFolder);
                 return false;
             }
 

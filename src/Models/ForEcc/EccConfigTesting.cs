@@ -85,12 +85,12 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcc
             }
             catch (EndpointNotFoundException ex)
             {
-                HandleEcsException(ex, testConnectivityViewModel, LocExtension.GetResourceByKey("ConnectToEcsFail"));
+                HandleEcsException(ex, testConnectivityViewModel, string.Format(LocExtension.GetResourceByKey("ConnectToEcsFail"), addr));
                 return false;
             }
             catch (TimeoutException ex)
             {
-                HandleEcsException(ex, testConnectivityViewModel, LocExtension.GetResourceByKey("ConnectToEcsFail") + ". " + LocExtension.GetResourceByKey("TimeOut"));
+                HandleEcsException(ex, testConnectivityViewModel, string.Format(LocExtension.GetResourceByKey("ConnectToEcsFail"), addr) + ". " + LocExtension.GetResourceByKey("TimeOut"));
                 return false;
             }
             catch (FaultException ex)
@@ -105,7 +105,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcc
             }
             catch (Exception ex)
             {
-                HandleEcsException(ex, testConnectivityViewModel, LocExtension.GetResourceByKey("ConnectToEcsFail") + ". " + LocExtension.GetResourceByKey("UnknownError"));
+                HandleEcsException(ex, testConnectivityViewModel, string.Format(LocExtension.GetResourceByKey("ConnectToEcsFail"), addr) + ". " + LocExtension.GetResourceByKey("UnknownError"));
                 return false;
             }
         }
