@@ -57,6 +57,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
          if (string.IsNullOrEmpty(address))
             throw new ArgumentNullException("address");
          dashboardAddress = address;
+         TestRunning = true;
          // Hosts started by an earlier run are stopped first, so the service step can open its
          // host again.
          StopService();
@@ -85,17 +86,17 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
          RaiseStart(testAction);
          if (clientSettings == null)
             clientSettings = ClientSettingsHelper.GetSistemInfo(type);
-         var ecsSettings = GetEcsInfo();
+         var ecsSettings = GetEcsInfo(testAction);
          // Contains uses ClientSettings.Equals, which compares computer name and scan type, so
-         // repeated runs add the server entry only once.
-         if (!clientSettings.HostsSettings.Contains(ecsSettings))
+         // repeated runs add the server entry only once; a server that did not answer adds none.
+         if (ecsSettings != null && !clientSettings.HostsSettings.Contains(ecsSettings))
             clientSettings.HostsSettings.Add(ecsSettings); 
          // The action's collection is changed on the UI thread, because this method runs on the
          // background task.
          Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                                                        {
                                                           testAction.ClientSettings.Add(clientSettings);
-                                                          testAction.ActionResult = true;
+                                                          testAction.ActionResult = ecsSettings != null;
                                                           RaiseStart(testAction);
                                                        }));
          return clientSettings;
@@ -157,10 +158,9 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
       }
 
       /// <summary>
-      /// Errors here pass a null action to HandleEcsException, which then returns at once: a
-      /// failure here gives null with nothing logged or shown.
+      /// Errors here are logged and shown on the system-info action, and give null.
       /// </summary>
-      private ClientSettings GetEcsInfo()
+      private ClientSettings GetEcsInfo(TestConnectivityViewModel action)
       {
          try
          {
@@ -170,36 +170,33 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
          }
          catch (EndpointNotFoundException ex)
          {
-            HandleEcsException(ex, null, Utils.LocExtension.GetResourceByKey("ErrorConnectToEcs"));
+            HandleEcsException(ex, action, string.Format(Utils.LocExtension.GetResourceByKey("ErrorConnectToEcs"), Utils.LocExtension.GetResourceByKey("EndpointNotFound")));
             return null;
          }
          catch (TimeoutException ex)
          {
-            HandleEcsException(ex, null, string.Format(Utils.LocExtension.GetResourceByKey("ErrorConnectToEcs"), Utils.LocExtension.GetResourceByKey("TimeOut")));
+            HandleEcsException(ex, action, string.Format(Utils.LocExtension.GetResourceByKey("ErrorConnectToEcs"), Utils.LocExtension.GetResourceByKey("TimeOut")));
             return null;
          }
          catch (FaultException ex)
          {
-            HandleEcsException(ex, null, ex.Message);
+            HandleEcsException(ex, action, ex.Message);
             return null;
          }
          catch (CommunicationException ex)
          {
-            HandleEcsException(ex, null, ex.Message);
+            HandleEcsException(ex, action, ex.Message);
             return null;
          }
          catch (Exception ex)
          {
-            HandleEcsException(ex, null,
+            HandleEcsException(ex, action,
                string.Format(Utils.LocExtension.GetResourceByKey("ErrorConnectToEcs"),
                              Utils.LocExtension.GetResourceByKey("UnknownError")));
             return null;
          }
       }
 
-      /// <summary>
-      /// With a null action nothing is logged or shown; the caller gets only its own return value.
-      /// </summary>
       private void HandleEcsException(Exception ex, TestConnectivityViewModel action, string errorMesage)
       {
          if (action == null)
@@ -218,6 +215,9 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
          var netTcpBinding = new NetTcpBinding(SecurityMode.None) { ReliableSession = { Ordered = true, Enabled = true } };
 
          var address = new EndpointAddress(dashboardAddr);
+         // The factory of the previous call is aborted with its channels before it is replaced.
+         if (channelFactory != null)
+            channelFactory.Abort();
          channelFactory = new ChannelFactory<IEcDashboardServiceTest>(netTcpBinding, address);
          return channelFactory.CreateChannel();
       }

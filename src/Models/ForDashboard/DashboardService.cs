@@ -5,7 +5,7 @@ using CYTENIA.Advance.TDP.DT.Models.Shared;
 
 namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
 {
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true)]
+    [ServiceBehavior(IncludeExceptionDetailInFaults = false)]
     public class DashboardService : IDashboardServiceTest
     {
         public Models.Shared.ClientSettings Login()

@@ -26,7 +26,12 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
 
             var addr = new EndpointAddress(address);
             var channel = new ChannelFactory<IEcStreamServiceTest>(binding, addr);
-            return channel.CreateChannel();
+            var client = channel.CreateChannel();
+            // The factory serves this one channel, so it is released when the channel closes or
+            // faults.
+            ((ICommunicationObject)client).Closed += (sender, args) => channel.Abort();
+            ((ICommunicationObject)client).Faulted += (sender, args) => channel.Abort();
+            return client;
         }
 
         /// <summary>
@@ -36,11 +41,12 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
         /// <returns>The channel object to call the remote service</returns>
         public static IDashboardServiceTest CreateClient(string dashboardAddress, DashboardServiceCallback callback)
         {
-            // Sets CloseTimeout to one day, where DashboardClient sets ReceiveTimeout, so a long
-            // receive can still time out at the default.
+            // Sets CloseTimeout and, as DashboardClient does, ReceiveTimeout to one day, so an idle
+            // duplex channel is not faulted at the default receive timeout.
             var binding = new NetTcpBinding(SecurityMode.None)
             {
                 CloseTimeout = new TimeSpan(1, 0, 0, 0),
+                ReceiveTimeout = new TimeSpan(1, 0, 0, 0),
                 ReliableSession =
                 {
                     Ordered = true,
