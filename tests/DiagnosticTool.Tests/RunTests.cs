@@ -1,4 +1,5 @@
 using CYTENIA.Advance.TDP.DT.Models.ForDashboard;
+using CYTENIA.Advance.TDP.DT.Models.ForEcs;
 using Xunit;
 
 namespace DiagnosticTool.Tests
@@ -14,6 +15,19 @@ namespace DiagnosticTool.Tests
             Assert.False(testing.TestRunning);
             testing.Start("net.tcp://localhost:1/EcDashboardServiceTest", null);
             Assert.True(testing.TestRunning);
+        }
+
+        [Fact]
+        public void EcsToggleStartsTheServerThenStopsIt()
+        {
+            var ecs = new EcsViewModel();
+            ecs.ToggleEcs.Execute(null);
+            Assert.Equal("Stop ECS", ecs.TooltipText);
+            Assert.True(ecs.TestRunning);
+
+            ecs.ToggleEcs.Execute(null);
+            Assert.Equal("Start ECS", ecs.TooltipText);
+            Assert.False(ecs.TestRunning);
         }
     }
 }

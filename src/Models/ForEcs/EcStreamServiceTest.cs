@@ -6,9 +6,10 @@ using CYTENIA.Advance.TDP.DT.Utils;
 namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
 {
     [ServiceBehavior(IncludeExceptionDetailInFaults = true, Namespace = "http://evsanor.com/DashboardStreamServiceTest/2012/07")]
-    public class EcStreamServiceTest : IEcStreamServiceTest
+    public class EcStreamServiceTest : IEcStreamServiceTest, IDisposable
     {
         private readonly IFileService fsService;
+        private ChannelFactory<IFileService> fsFactory;
 
         public EcStreamServiceTest()
         {
@@ -103,8 +104,17 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             }
 
             var fsEndpointAddress = new EndpointAddress(Resource.FsBinding);
-            var factory = new ChannelFactory<IFileService>(binding, fsEndpointAddress);
-            return factory.CreateChannel();
+            fsFactory = new ChannelFactory<IFileService>(binding, fsEndpointAddress);
+            return fsFactory.CreateChannel();
+        }
+
+        /// <summary>
+        /// Called by WCF when it releases this instance; the File Service factory goes with its
+        /// channel.
+        /// </summary>
+        public void Dispose()
+        {
+            fsFactory.Abort();
         }
       
     }

@@ -122,9 +122,10 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
                     ActionName = "DownloadFromAbDashboard".GetResourceByKey()
                 };
             RaiseStart(action);
+            IFileService proxy = null;
             try
             {
-                var proxy = GetFileService(); 
+                proxy = GetFileService(); 
                 // The server test download counts as a success only if exactly 20000 bytes arrive;
                 // one byte more or fewer is a failure.
                 const int size = 20000;
@@ -171,6 +172,12 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             {
                 return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), Resource.FsBinding, "UnknownError".GetResourceByKey(), ex.Message));
             }
+            finally
+            {
+                // The channel is aborted on every way out, so a failed call leaves none open; after
+                // Close this does nothing.
+                if (proxy != null) ((ICommunicationObject)proxy).Abort();
+            }
         }
 
         private bool UploadResponsesToAwardingBody()
@@ -180,9 +187,10 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
                 ActionName = "UploadToAbDashboard".GetResourceByKey()
             };
             RaiseStart(action);
+            IFileService proxy = null;
             try
             {
-                var proxy = GetFileService();
+                proxy = GetFileService();
                 const int size = 20000;
                 // Sends 20000 zero bytes, and the server's boolean reply decides the result.
                 var testData = new byte[size];
@@ -217,6 +225,12 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             {
                 return HandleException(ex, action, string.Format("ErrorConnectToAbDashboard".GetResourceByKey(), Resource.FsBinding, "UnknownError".GetResourceByKey(), ex.Message));
             }
+            finally
+            {
+                // The channel is aborted on every way out, so a failed call leaves none open; after
+                // Close this does nothing.
+                if (proxy != null) ((ICommunicationObject)proxy).Abort();
+            }
         }
 
         private IFileService GetFileService()
@@ -248,6 +262,8 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             var address = new EndpointAddress(Resource.FsBinding);
             var channelFactory = new ChannelFactory<IFileService>(binding, address);
             IFileService proxy = channelFactory.CreateChannel();
+            // The factory serves this one channel, so it is released when the channel closes.
+            ((ICommunicationObject)proxy).Closed += (sender, args) => channelFactory.Abort();
             return proxy;
         }
         

@@ -131,6 +131,9 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             {
                 TooltipText = LocExtension.GetResourceByKey("StartEcsTooltip");
                 ecsConfigTesting.Stop();
+                isStarted = false;
+                TestRunning = false;
+                return;
             }
             else
             {
