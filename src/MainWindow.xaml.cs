@@ -56,9 +56,8 @@ namespace CYTENIA.Advance.TDP.DT
             int secondsSince1970 = BitConverter.ToInt32(b, i + 8);
             DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0);
             dt = dt.AddSeconds(secondsSince1970);
-            // Only whole hours of the local UTC offset are added, so half-hour zones lose the
-            // minutes.
-            dt = dt.AddHours(TimeZone.CurrentTimeZone.GetUtcOffset(dt).Hours);
+            // The whole local UTC offset is added, minutes included.
+            dt = dt.Add(TimeZone.CurrentTimeZone.GetUtcOffset(dt));
             return dt;
         }
     }

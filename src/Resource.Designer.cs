@@ -591,7 +591,7 @@ namespace CYTENIA.Advance.TDP.DT {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to An error occurred trying to start Service.
+        ///   Looks up a localized string similar to An error occurred trying to stop Service.
         /// </summary>
         public static string ServiceStopFail {
             get {

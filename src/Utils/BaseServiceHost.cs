@@ -14,6 +14,8 @@ namespace CYTENIA.Advance.TDP.DT.Utils
 
         public event Action ServiceHostFailToStart;
 
+        public event Action ServiceHostStopped;
+
         protected ServiceHost ServiceHost;
 
         protected abstract void InitServiceHost();
@@ -30,6 +32,15 @@ namespace CYTENIA.Advance.TDP.DT.Utils
         protected void OnServiceHostFailToStart()
         {
             var handler = ServiceHostFailToStart;
+            if (handler != null)
+            {
+                handler();
+            }
+        }
+
+        protected void OnServiceHostStopped()
+        {
+            var handler = ServiceHostStopped;
             if (handler != null)
             {
                 handler();
@@ -69,7 +80,7 @@ namespace CYTENIA.Advance.TDP.DT.Utils
                 try
                 {
                     ServiceHost.Close();
-                    OnServiceHostStarted();
+                    OnServiceHostStopped();
                     return true;
                 }
                 catch (Exception ex)
@@ -78,7 +89,7 @@ namespace CYTENIA.Advance.TDP.DT.Utils
                     OnServiceHostFailToStart();
                     ServiceHost.Abort();
                     ServiceHost = null;
-                    StatusBarUtils.Error(string.Format(LocExtension.GetResourceByKey("UnableStartService"), ex.Message, ServiceName));
+                    StatusBarUtils.Error(string.Format(LocExtension.GetResourceByKey("ServiceStopFail"), ex.Message, ServiceName));
                 }
             }
 
@@ -96,7 +107,7 @@ namespace CYTENIA.Advance.TDP.DT.Utils
                 if (!domainName.Contains(myDomainName))
                     domainName = domainName + "." + myDomainName;
 
-                Trace.WriteLine("ID hostname : {0}", domainName);
+                Trace.WriteLine(string.Format("ID hostname : {0}", domainName));
             }
             catch (Exception ex)
             {

@@ -33,21 +33,23 @@ namespace CYTENIA.Advance.TDP.DT.Utils
         private static void PopulateMemoryInfo(ClientSettings settings)
         {
             var query = new WqlObjectQuery("select * from Win32_PhysicalMemory");
-            var searcher = new ManagementObjectSearcher(query);
-
-            // Each module is converted to whole GB before summing, so sizes below 1 GB count as
-            // zero; two 512 MB modules total 0, while two 8 GB modules total 16.
-            var size = searcher.Get().Cast<ManagementObject>().Aggregate<ManagementObject, ulong>(0, (current, mo) => current + ((ulong)mo.Properties["Capacity"].Value / 1024 / 1024 / 1024));
-            settings.InstalledMemory = size;
+            using (var searcher = new ManagementObjectSearcher(query))
+            using (var modules = searcher.Get())
+            {
+                // Each module is converted to whole GB before summing, so sizes below 1 GB count as
+                // zero; two 512 MB modules total 0, while two 8 GB modules total 16.
+                var size = modules.Cast<ManagementObject>().Aggregate<ManagementObject, ulong>(0, (current, mo) => current + ((ulong)mo.Properties["Capacity"].Value / 1024 / 1024 / 1024));
+                settings.InstalledMemory = size;
+            }
         }
 
         private static void PopulateOsInfo(ClientSettings settings)
         {
             var osQuery = new WqlObjectQuery("select * from win32_OperatingSystem");
-            var searcher = new ManagementObjectSearcher(osQuery);
-
             var osName = string.Empty;
-            foreach (var queryObj in searcher.Get().Cast<ManagementObject>())
+            using (var searcher = new ManagementObjectSearcher(osQuery))
+            using (var systems = searcher.Get())
+            foreach (var queryObj in systems.Cast<ManagementObject>())
             {
                 var name = queryObj["name"].ToString();
                 // The WMI name holds several parts separated by '|'; only the first, the display
@@ -84,7 +86,8 @@ namespace CYTENIA.Advance.TDP.DT.Utils
             }
 
             var installDir = (string)key.GetValue("WIXUI_INSTALLDIR");
-            if (string.IsNullOrWhiteSpace(installDir))
+            key.Dispose();
+            if (string.IsNullOrWhiteSpace(installDir) || !Directory.Exists(installDir))
             {
                 return;
             }

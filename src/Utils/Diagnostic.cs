@@ -129,9 +129,9 @@ namespace CYTENIA.Advance.TDP.DT.Utils
             log.AddStackFrameIgnore(typeof(Diagnostic));
             log.AddTarget(new DebugLogTarget());
 
-            // A path under the current directory takes priority, so LogPath is used only when
-            // GetLogPath returns null.
-            var path = GetLogPath() ?? LogPath;
+            // A path set by WriteInMyDocuments takes priority; otherwise the log goes under the
+            // current directory.
+            var path = LogPath ?? GetLogPath();
             if (!string.IsNullOrEmpty(path))
             {
                 log.AddTarget(new PackageLogTarget(path + ".zip"));

@@ -10,10 +10,12 @@ namespace CYTENIA.Advance.TDP.DT.Utils
         public static string GetFlashVersion()
         {
             // Returns an empty string when the key is absent; a missing value gives null.
-            RegistryKey flashKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Macromedia\FlashPlayer");
-            if (flashKey != null)
+            using (RegistryKey flashKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Macromedia\FlashPlayer"))
             {
-                return (string)flashKey.GetValue("CurrentVersion");
+                if (flashKey != null)
+                {
+                    return (string)flashKey.GetValue("CurrentVersion");
+                }
             }
 
             return string.Empty;
@@ -23,10 +25,12 @@ namespace CYTENIA.Advance.TDP.DT.Utils
         {
             // Returns an empty string when the key is absent; a missing PlayerVersion value gives
             // null.
-            RegistryKey playerKey = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\MediaPlayer\PlayerUpgrade");
-            if (playerKey != null)
+            using (RegistryKey playerKey = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\MediaPlayer\PlayerUpgrade"))
             {
-                return (string)playerKey.GetValue("PlayerVersion");
+                if (playerKey != null)
+                {
+                    return (string)playerKey.GetValue("PlayerVersion");
+                }
             }
 
             return string.Empty;
@@ -36,8 +40,10 @@ namespace CYTENIA.Advance.TDP.DT.Utils
         {
             // Only the presence of the Full profile key is checked, not its version or install
             // flag.
-            RegistryKey netFramework = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full");
-            return netFramework != null;
+            using (RegistryKey netFramework = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full"))
+            {
+                return netFramework != null;
+            }
         }
     }
 }

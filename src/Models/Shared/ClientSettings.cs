@@ -85,14 +85,14 @@ namespace CYTENIA.Advance.TDP.DT.Models.Shared
             // snapshots of one machine and scan type match.
             string computerName = ((ClientSettings)obj).ComputerName;
             string scanType = ((ClientSettings)obj).ScanType;
-            return computerName.Equals(ComputerName) && scanType.Equals(ScanType);
+            return string.Equals(computerName, ComputerName) && string.Equals(scanType, ScanType);
         }
 
         public override int GetHashCode()
         {
             // The hash uses the same two fields as Equals, so lookups by hash stay consistent with
             // it.
-            return ComputerName.GetHashCode() ^ ScanType.GetHashCode();
+            return (ComputerName ?? string.Empty).GetHashCode() ^ (ScanType ?? string.Empty).GetHashCode();
         }
    }
 }

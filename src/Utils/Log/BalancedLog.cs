@@ -48,10 +48,11 @@ namespace CYTENIA.Advance.TDP.DT.Utils.Log
         private void DoProcess()
         {
             ILogMessage message;
-            // Writes one message per pass, then sleeps for a time chosen from the queue length.
+            // Writes every queued message each pass, then sleeps for a time chosen from the queue
+            // length.
             while (!IsTerminating())
             {
-                if (messages.TryDequeue(out message))
+                while (messages.TryDequeue(out message))
                 {
                     WriteMessage(message);
                 }
