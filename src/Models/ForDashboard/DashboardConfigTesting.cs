@@ -197,6 +197,9 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
          }
       }
 
+      /// <summary>
+      /// With a null action nothing is logged or shown; the caller gets only its own return value.
+      /// </summary>
       private void HandleEcsException(Exception ex, TestConnectivityViewModel action, string errorMesage)
       {
          if (action == null)
