@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
+using System.ServiceModel;
 using System.Text;
 namespace CYTENIA.Advance.TDP.DT.Utils
 {
@@ -23,6 +24,18 @@ namespace CYTENIA.Advance.TDP.DT.Utils
         public static string GetResourceByKey(this string resourceKey)
         {
             return LocExtension.GetResourceByKey(resourceKey);
+        }
+
+        /// <summary>
+        /// Creates the one channel that the factory serves; the factory is released when that
+        /// channel closes or faults.
+        /// </summary>
+        public static T CreateSingleChannel<T>(this ChannelFactory<T> factory)
+        {
+            var channel = factory.CreateChannel();
+            ((ICommunicationObject)channel).Closed += (sender, args) => factory.Abort();
+            ((ICommunicationObject)channel).Faulted += (sender, args) => factory.Abort();
+            return channel;
         }
 
         /// <summary>

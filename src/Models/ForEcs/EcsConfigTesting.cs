@@ -261,9 +261,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
 
             var address = new EndpointAddress(Resource.FsBinding);
             var channelFactory = new ChannelFactory<IFileService>(binding, address);
-            IFileService proxy = channelFactory.CreateChannel();
-            // The factory serves this one channel, so it is released when the channel closes.
-            ((ICommunicationObject)proxy).Closed += (sender, args) => channelFactory.Abort();
+            IFileService proxy = channelFactory.CreateSingleChannel();
             return proxy;
         }
         

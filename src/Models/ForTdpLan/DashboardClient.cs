@@ -234,12 +234,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
             var address = new EndpointAddress(clientAddress);
             var context = new InstanceContext(callback);
             var channel = new DuplexChannelFactory<IDashboardServiceTest>(context, binding, address);
-            var dashboardChannel = channel.CreateChannel();
-            // The factory serves this one channel, so it is released when the channel closes or
-            // faults.
-            ((ICommunicationObject)dashboardChannel).Closed += (sender, args) => channel.Abort();
-            ((ICommunicationObject)dashboardChannel).Faulted += (sender, args) => channel.Abort();
-            return dashboardChannel;
+            return channel.CreateSingleChannel();
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.ServiceModel;
 using CYTENIA.Advance.TDP.DT.Models.ForDashboard;
 using CYTENIA.Advance.TDP.DT.Models.ForEcs;
+using CYTENIA.Advance.TDP.DT.Utils;
 
 namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
 {
@@ -26,12 +27,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
 
             var addr = new EndpointAddress(address);
             var channel = new ChannelFactory<IEcStreamServiceTest>(binding, addr);
-            var client = channel.CreateChannel();
-            // The factory serves this one channel, so it is released when the channel closes or
-            // faults.
-            ((ICommunicationObject)client).Closed += (sender, args) => channel.Abort();
-            ((ICommunicationObject)client).Faulted += (sender, args) => channel.Abort();
-            return client;
+            return channel.CreateSingleChannel();
         }
 
         /// <summary>
