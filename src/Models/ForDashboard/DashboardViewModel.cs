@@ -18,7 +18,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
 
             dashboardConfigTesting = new DashboardConfigTesting();
             dashboardConfigTesting.ActionStarted += DashboardConfigTestingOnActionStarted;
-            dashboardConfigTesting.ActionFinished += (param0, param1) =>
+            dashboardConfigTesting.ActionFinished += (sender, args) =>
                 {
                     AreTestActionsFinished = true;
                     CommandManager.InvalidateRequerySuggested();

@@ -16,7 +16,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             ExplanationText = LocExtension.GetResourceByKey("EcsExplanation");
             ecsConfigTesting = new EcsConfigTesting();
             ecsConfigTesting.ActionStarted += EcsConfigTestingOnActionStarted;
-            ecsConfigTesting.ActionFinished += (param0, param1) =>
+            ecsConfigTesting.ActionFinished += (sender, args) =>
             {
                 AreTestActionsFinished = true;
                 TestRunning = false;
