@@ -165,8 +165,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
          try
          {
             IEcDashboardServiceTest ecDashboardServiceTestClient = CreateClient(dashboardAddress);
-            var settings = ecDashboardServiceTestClient.PingDashboard();
-            return settings;
+            return ecDashboardServiceTestClient.PingDashboard();
          }
          catch (EndpointNotFoundException ex)
          {

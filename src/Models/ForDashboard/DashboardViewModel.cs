@@ -95,9 +95,8 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
             dashboardConfigTesting.Start(GetSelectedEndpointUriPath(), clientSettings);
         }
 
-        private void DashboardConfigTestingOnActionStarted(TestConnectivityViewModel testConnectivityViewModel)
+        private void DashboardConfigTestingOnActionStarted(TestConnectivityViewModel action)
         {
-            var action = testConnectivityViewModel;
             action.HasErrors += () =>
                {
                    HasErrors = true;

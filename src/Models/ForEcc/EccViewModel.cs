@@ -76,9 +76,8 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcc
             DiscoveryClient.AutoDiscovery(typeof(CYTENIA.Advance.TDP.DT.Models.ForEcs.IEcConsoleServiceTest));
         }
 
-        private void ConectivityClientOnActionStarted(Shared.TestConnectivityViewModel testConnectivityViewModel)
+        private void ConectivityClientOnActionStarted(TestConnectivityViewModel action)
         {
-            var action = testConnectivityViewModel;
             // The add goes through the dispatcher because the event is raised on the background
             // task.
             Application.Current.Dispatcher.BeginInvoke(new Action(() => TestActions.Add(action)));

@@ -39,12 +39,9 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
         {
             try
             {
-                var b = new byte[Constants.StreamTestBuffer];
-                using (var source = new MemoryStream(b))
+                using (var source = new MemoryStream(new byte[Constants.StreamTestBuffer]))
                 {
-                    var testUpload = fsService.TestUpload(source);
-
-                    return testUpload;
+                    return fsService.TestUpload(source);
                 }
             }
             catch (Exception ex)

@@ -261,8 +261,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
 
             var address = new EndpointAddress(Resource.FsBinding);
             var channelFactory = new ChannelFactory<IFileService>(binding, address);
-            IFileService proxy = channelFactory.CreateSingleChannel();
-            return proxy;
+            return channelFactory.CreateSingleChannel();
         }
         
         /// <summary>

@@ -30,10 +30,9 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             SetProxy = new RelayCommand(DoSetProxy, CanSetProxy);
         }
 
-        private void EcsConfigTestingOnActionStarted(TestConnectivityViewModel testConnectivityViewModel)
+        private void EcsConfigTestingOnActionStarted(TestConnectivityViewModel action)
         {
-            TestConnectivityViewModel action = testConnectivityViewModel;
-            testConnectivityViewModel.HasErrors += () =>
+            action.HasErrors += () =>
             {
                 HasErrors = true;
                 ProgressBarMessage = LocExtension.GetResourceByKey("TestFailed");

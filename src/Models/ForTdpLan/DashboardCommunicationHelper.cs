@@ -15,8 +15,6 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
         /// </summary>
         public static IEcStreamServiceTest CreateStreamClient(string dashboardAddress)
         {
-            var address = dashboardAddress;
-
             // Uses the same streamed settings and 100000000 byte limit as the host, so large
             // packages are not rejected on either side.
             var binding = new NetTcpBinding(SecurityMode.None)
@@ -25,8 +23,8 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
                 MaxReceivedMessageSize = 100000000
             };
 
-            var addr = new EndpointAddress(address);
-            var channel = new ChannelFactory<IEcStreamServiceTest>(binding, addr);
+            var address = new EndpointAddress(dashboardAddress);
+            var channel = new ChannelFactory<IEcStreamServiceTest>(binding, address);
             return channel.CreateSingleChannel();
         }
 

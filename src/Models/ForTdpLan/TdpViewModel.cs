@@ -66,15 +66,14 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
 
         private void TDPConfigTestingOnActionStarted(TestConnectivityViewModel action)
         {
-            var act = action;
-            if (act.HasClientSettings)
+            if (action.HasClientSettings)
             {
                 // Records how many endpoints discovery has found so far on the first settings
                 // entry.
-                act.ClientSettings.First().IdsFound = Endpoints.Count.ToString(CultureInfo.InvariantCulture);
+                action.ClientSettings.First().IdsFound = Endpoints.Count.ToString(CultureInfo.InvariantCulture);
             }
 
-            act.HasErrors += () =>
+            action.HasErrors += () =>
             {
                 HasErrors = true;
                 ProgressBarMessage = LocExtension.GetResourceByKey("TestFailed");
@@ -82,7 +81,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
 
             // Actions may start off the UI thread, so the add is marshalled to the dispatcher that
             // owns the collection.
-            System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() => TestActions.Add(act)));
+            System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() => TestActions.Add(action)));
         }
 
         protected override bool CanConnect(object e)
