@@ -128,8 +128,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
                 proxy = GetFileService(); 
                 // The server test download counts as a success only if exactly 20000 bytes arrive;
                 // one byte more or fewer is a failure.
-                const int size = 20000;
-                using (var stream = new System.IO.MemoryStream(size))
+                using (var stream = new System.IO.MemoryStream(Constants.StreamTestBuffer))
                 {
                     using (var outputStream = proxy.TestDownload())
                     {
@@ -137,7 +136,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
                     }
                     // With a streamed transfer the total length is known only after CopyTo has
                     // read the stream to its end.
-                    if (stream.Length == size)
+                    if (stream.Length == Constants.StreamTestBuffer)
                     {
                         action.ActionResult = true;
                         ((ICommunicationObject)proxy).Close();
@@ -191,9 +190,8 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             try
             {
                 proxy = GetFileService();
-                const int size = 20000;
                 // Sends 20000 zero bytes, and the server's boolean reply decides the result.
-                var testData = new byte[size];
+                var testData = new byte[Constants.StreamTestBuffer];
                 using (var stream = new System.IO.MemoryStream(testData))
                 {
                     var result = proxy.TestUpload(stream);

@@ -253,7 +253,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
             {
                 var ecStreamService = DashboardCommunicationHelper.CreateStreamClient(packageDownloadAddress);
                 // Capacity matches the expected size, so a full download needs no buffer growth.
-                using (var memoryStream = new MemoryStream(20000))
+                using (var memoryStream = new MemoryStream(Constants.StreamTestBuffer))
                 {
                     using (var stream = ecStreamService.TestDownload())
                     {
@@ -262,10 +262,9 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
 
                     CloseClient(ecStreamService);
 
-                    const int Length = 20000; // Number of bytes to be downloaded.
                     // Only an exact byte count passes; a short or longer stream fails with the
                     // download message.
-                    if (memoryStream.Length == Length)
+                    if (memoryStream.Length == Constants.StreamTestBuffer)
                     {
                         testViewModel.ActionResult = true;
                         return true;
@@ -298,7 +297,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
             {
                 var ecStreamService = DashboardCommunicationHelper.CreateStreamClient(packageDownloadAddress);
                 // 20000 zero bytes are sent, the same size as the download test.
-                var fakeResponse = new byte[20000];
+                var fakeResponse = new byte[Constants.StreamTestBuffer];
                 using (var testStream = new MemoryStream(fakeResponse))
                 {
                     bool result = ecStreamService.TestUpload(testStream);
