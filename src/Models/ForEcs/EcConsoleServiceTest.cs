@@ -18,9 +18,9 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
 
         public ClientSettings PingConsole()
         {
-            var dashboardViewModel = (EcsViewModel)ApplicationViewModel.Instance.CurrentViewModel;
+            var ecsViewModel = (EcsViewModel)ApplicationViewModel.Instance.CurrentViewModel;
             var localSettings = ClientSettingsHelper.GetSistemInfo(ClientType.ECS);
-            dashboardViewModel.TestActions
+            ecsViewModel.TestActions
                 .Where(x => x.ClientSettings.Any())
                 .ForEach(x => localSettings.HostsSettings.AddRange(x.ClientSettings));
             return localSettings;

@@ -10,13 +10,13 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
     {
         public ClientSettings PingDashboard()
         {
-            var dashboardViewModel = (EcsViewModel)ApplicationViewModel.Instance.CurrentViewModel;
+            var ecsViewModel = (EcsViewModel)ApplicationViewModel.Instance.CurrentViewModel;
 
-            var oheAdminTest = dashboardViewModel.TestActions.FirstOrDefault(x => x.ClientSettings.Any());
+            var systemInfoAction = ecsViewModel.TestActions.FirstOrDefault(x => x.ClientSettings.Any());
 
-            if (oheAdminTest != null)
+            if (systemInfoAction != null)
             {
-                return oheAdminTest.ClientSettings.FirstOrDefault();
+                return systemInfoAction.ClientSettings.FirstOrDefault();
             }
             return null;
         }

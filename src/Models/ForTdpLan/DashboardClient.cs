@@ -233,8 +233,8 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
 
             var address = new EndpointAddress(clientAddress);
             var context = new InstanceContext(callback);
-            var channel = new DuplexChannelFactory<IDashboardServiceTest>(context, binding, address);
-            return channel.CreateSingleChannel();
+            var factory = new DuplexChannelFactory<IDashboardServiceTest>(context, binding, address);
+            return factory.CreateSingleChannel();
         }
 
         /// <summary>

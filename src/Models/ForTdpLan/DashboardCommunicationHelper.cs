@@ -24,8 +24,8 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
             };
 
             var address = new EndpointAddress(dashboardAddress);
-            var channel = new ChannelFactory<IEcStreamServiceTest>(binding, address);
-            return channel.CreateSingleChannel();
+            var factory = new ChannelFactory<IEcStreamServiceTest>(binding, address);
+            return factory.CreateSingleChannel();
         }
 
         /// <summary>
@@ -50,8 +50,8 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
 
             var address = new EndpointAddress(dashboardAddress);
             var context = new InstanceContext(callback);
-            var channel = new DuplexChannelFactory<IDashboardServiceTest>(context, binding, address);
-            return channel.CreateChannel();
+            var factory = new DuplexChannelFactory<IDashboardServiceTest>(context, binding, address);
+            return factory.CreateChannel();
         }
     }
 }

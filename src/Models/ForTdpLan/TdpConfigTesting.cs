@@ -328,22 +328,22 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
         private bool VerifyMediaPlayer()
         {
             var actual = RegistryValidator.GetMPVersion();
-            int results;
+            int majorVersion;
             // Parses at most the first two characters, e.g. "12.0.7601" gives 12; an unparseable
-            // value leaves results at 0.
-            int.TryParse(string.IsNullOrEmpty(actual) || actual.Length < 2 ? actual : actual.Substring(0, 2), out results);
+            // value leaves majorVersion at 0.
+            int.TryParse(string.IsNullOrEmpty(actual) || actual.Length < 2 ? actual : actual.Substring(0, 2), out majorVersion);
             // Version 11 or later passes; an empty registry value fails whatever it parses to.
-            var wsForegroundValidated = !string.IsNullOrEmpty(actual) && !(results < 11);
+            var mediaPlayerValidated = !string.IsNullOrEmpty(actual) && !(majorVersion < 11);
 
             RaiseStart(new TestConnectivityViewModel
             {
                 ActionName = "CheckWmp".GetResourceByKey(),
-                Message = wsForegroundValidated ? string.Format("InstalledVersion".GetResourceByKey(), actual) :
+                Message = mediaPlayerValidated ? string.Format("InstalledVersion".GetResourceByKey(), actual) :
                     string.Format("RequireVersion".GetResourceByKey(), 11),
-                ActionResult = !string.IsNullOrEmpty(actual) && !(results < 11)
+                ActionResult = !string.IsNullOrEmpty(actual) && !(majorVersion < 11)
             });
 
-            return wsForegroundValidated;
+            return mediaPlayerValidated;
         }
 
         private bool VerifyScreenResolution()
