@@ -11,9 +11,9 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
     /// </summary>
     public static class DashboardCommunicationHelper
     {/// <summary>
-        /// Creates a new connection channel with the Awarding Body Dashboard
+        /// Creates a new connection channel with the ECS stream service
         /// </summary>
-        public static IEcStreamServiceTest CreateStreamClient(string dashboardAddress)
+        public static IEcStreamServiceTest CreateStreamClient(string streamServiceAddress)
         {
             // Uses the same streamed settings and 100000000 byte limit as the host, so large
             // packages are not rejected on either side.
@@ -23,7 +23,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForTdpLan
                 MaxReceivedMessageSize = 100000000
             };
 
-            var address = new EndpointAddress(dashboardAddress);
+            var address = new EndpointAddress(streamServiceAddress);
             var factory = new ChannelFactory<IEcStreamServiceTest>(binding, address);
             return factory.CreateSingleChannel();
         }
