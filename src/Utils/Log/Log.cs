@@ -56,7 +56,7 @@ namespace CYTENIA.Advance.TDP.DT.Utils.Log
             if (numberOfSameMessages > 0)
             {
                 // The summary takes the level of the repeated message.
-                WriteMessageInternal(new LogMessage(previousMessage.Level, Extension.F("{0} more of previous message", new object[] { numberOfSameMessages }), logMessageSource, null));
+                WriteMessageInternal(new LogMessage(previousMessage.Level, "{0} more of previous message".F(numberOfSameMessages), logMessageSource, null));
                 numberOfSameMessages = 0;
             }
 
@@ -82,7 +82,7 @@ namespace CYTENIA.Advance.TDP.DT.Utils.Log
                     // end.
                     if (message.Source != logMessageSource)
                     {
-                        Write(LogLevel.Warn, logMessageSource, Extension.F("Failed to write message to {0}: {1}", new object[] { target.ToString(), ex.Message }));
+                        Write(LogLevel.Warn, logMessageSource, "Failed to write message to {0}: {1}".F(target.ToString(), ex.Message));
                     }
                 }
             }
@@ -130,8 +130,8 @@ namespace CYTENIA.Advance.TDP.DT.Utils.Log
             // With details this gives e.g. "Foo.cs,42: Foo.Bar(String, Int32)", otherwise
             // "Foo.Bar(String, Int32)". File and line need a stack captured with file information.
             return CaptureSourceDetails
-                ? Extension.F("{0},{1}: {2}.{3}({4})", new object[] { Path.GetFileName(frame.GetFileName()), frame.GetFileLineNumber(), method.DeclaringType.Name, method.Name, parameters })
-                : Extension.F("{0}.{1}({2})", new object[] { method.DeclaringType.Name, method.Name, parameters });
+                ? "{0},{1}: {2}.{3}({4})".F(Path.GetFileName(frame.GetFileName()), frame.GetFileLineNumber(), method.DeclaringType.Name, method.Name, parameters)
+                : "{0}.{1}({2})".F(method.DeclaringType.Name, method.Name, parameters);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace CYTENIA.Advance.TDP.DT.Utils.Log
         public string Format(ILogMessage message)
         {
             // Gives "timestamp: level: source: text", with local time to a tenth of a millisecond.
-            return Extension.F(format, new object[] { GetTimestamp(), message.Level, message.Source, message.Text });
+            return format.F(GetTimestamp(), message.Level, message.Source, message.Text);
         }
 
         private static string GetTimestamp()
