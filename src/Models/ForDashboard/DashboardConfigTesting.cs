@@ -30,7 +30,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
                {0, CheckConnectionToEcs},
                {1, VerifyNetVersion},
                {2, () => CanWriteInMyDocuments("Cytenia.Advance.Tdp.Dashboard")},
-               {3, () => StartService(0, new DashboardServiceHost(), Utils.LocExtension.GetResourceByKey("StartDashboardService"), Utils.LocExtension.GetResourceByKey("FailToStartDashboardService"),true)},
+               {3, () => StartService(0, new DashboardServiceHost(), LocExtension.GetResourceByKey("StartDashboardService"), LocExtension.GetResourceByKey("FailToStartDashboardService"),true)},
                {4, () => LoadSystemInfo(ClientType.Dashboard) !=null} 
             };
       }
@@ -73,7 +73,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
 
       public void StopService()
       {
-         StartedHosts.OrderBy(x => x.Key).ForEach(actions => StopService(actions.Key, Utils.LocExtension.GetResourceByKey("ServiceStop"), Utils.LocExtension.GetResourceByKey("ServiceStopFail")));
+         StartedHosts.OrderBy(x => x.Key).ForEach(actions => StopService(actions.Key, LocExtension.GetResourceByKey("ServiceStop"), LocExtension.GetResourceByKey("ServiceStopFail")));
       }
 
       /// <summary>
@@ -82,7 +82,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
       /// </summary>
       protected override ClientSettings LoadSystemInfo(ClientType type)
       {
-         var testAction = new TestConnectivityViewModel { ActionName = Utils.LocExtension.GetResourceByKey("CheckSysInfo") };
+         var testAction = new TestConnectivityViewModel { ActionName = LocExtension.GetResourceByKey("CheckSysInfo") };
          RaiseStart(testAction);
          if (clientSettings == null)
             clientSettings = ClientSettingsHelper.GetSistemInfo(type);
@@ -106,18 +106,18 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
       {
          // The step starts as passed and is set to the registry result only after it has been
          // raised.
-         TestConnectivityViewModel testAction = new TestConnectivityViewModel { ActionName =Utils.LocExtension.GetResourceByKey("CheckIfNetFrameworkExist"), ActionResult = true };
+         TestConnectivityViewModel testAction = new TestConnectivityViewModel { ActionName =LocExtension.GetResourceByKey("CheckIfNetFrameworkExist"), ActionResult = true };
          RaiseStart(testAction);
          bool exist = RegistryValidator.NetFramework4Exist();
          testAction.ActionResult = exist;
          if (!exist)
-            testAction.Message = Utils.LocExtension.GetResourceByKey("PleaseCheckIfNET4Exist");
+            testAction.Message = LocExtension.GetResourceByKey("PleaseCheckIfNET4Exist");
          return testAction.ActionResult.Value;
       }
 
       private bool CheckConnectionToEcs()
       {
-         var testConnectivityViewModel = new TestConnectivityViewModel { ActionName = Utils.LocExtension.GetResourceByKey("ConnectToEcs") };
+         var testConnectivityViewModel = new TestConnectivityViewModel { ActionName = LocExtension.GetResourceByKey("ConnectToEcs") };
          
          try
          {
@@ -130,12 +130,12 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
          }
          catch (EndpointNotFoundException ex)
          {
-            HandleEcsException(ex, testConnectivityViewModel, string.Format(Utils.LocExtension.GetResourceByKey("ErrorConnectToEcs"), Utils.LocExtension.GetResourceByKey("UnknownError")));
+            HandleEcsException(ex, testConnectivityViewModel, string.Format(LocExtension.GetResourceByKey("ErrorConnectToEcs"), LocExtension.GetResourceByKey("UnknownError")));
             return false;
          }
          catch (TimeoutException ex)
          {
-            HandleEcsException(ex, testConnectivityViewModel, string.Format(Utils.LocExtension.GetResourceByKey("ErrorConnectToEcs"), Utils.LocExtension.GetResourceByKey("TimeOut")));
+            HandleEcsException(ex, testConnectivityViewModel, string.Format(LocExtension.GetResourceByKey("ErrorConnectToEcs"), LocExtension.GetResourceByKey("TimeOut")));
             return false;
          }
          catch (FaultException ex)
@@ -152,7 +152,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
          {
             // Any other exception is caught too, so a failed connection returns false and the rest
             // of the steps still run.
-            HandleEcsException(ex, testConnectivityViewModel, string.Format(Utils.LocExtension.GetResourceByKey("ErrorConnectToEcs"), Utils.LocExtension.GetResourceByKey("UnknownError")));
+            HandleEcsException(ex, testConnectivityViewModel, string.Format(LocExtension.GetResourceByKey("ErrorConnectToEcs"), LocExtension.GetResourceByKey("UnknownError")));
             return false;
          }
       }
@@ -169,12 +169,12 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
          }
          catch (EndpointNotFoundException ex)
          {
-            HandleEcsException(ex, action, string.Format(Utils.LocExtension.GetResourceByKey("ErrorConnectToEcs"), Utils.LocExtension.GetResourceByKey("EndpointNotFound")));
+            HandleEcsException(ex, action, string.Format(LocExtension.GetResourceByKey("ErrorConnectToEcs"), LocExtension.GetResourceByKey("EndpointNotFound")));
             return null;
          }
          catch (TimeoutException ex)
          {
-            HandleEcsException(ex, action, string.Format(Utils.LocExtension.GetResourceByKey("ErrorConnectToEcs"), Utils.LocExtension.GetResourceByKey("TimeOut")));
+            HandleEcsException(ex, action, string.Format(LocExtension.GetResourceByKey("ErrorConnectToEcs"), LocExtension.GetResourceByKey("TimeOut")));
             return null;
          }
          catch (FaultException ex)
@@ -190,8 +190,8 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
          catch (Exception ex)
          {
             HandleEcsException(ex, action,
-               string.Format(Utils.LocExtension.GetResourceByKey("ErrorConnectToEcs"),
-                             Utils.LocExtension.GetResourceByKey("UnknownError")));
+               string.Format(LocExtension.GetResourceByKey("ErrorConnectToEcs"),
+                             LocExtension.GetResourceByKey("UnknownError")));
             return null;
          }
       }

@@ -8,9 +8,9 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForDashboard
     [ServiceBehavior(IncludeExceptionDetailInFaults = false)]
     public class DashboardService : IDashboardServiceTest
     {
-        public Models.Shared.ClientSettings Login()
+        public ClientSettings Login()
         {
-            var vm = (Models.ForDashboard.DashboardViewModel)ApplicationViewModel.Instance.CurrentViewModel;
+            var vm = (DashboardViewModel)ApplicationViewModel.Instance.CurrentViewModel;
             var dashboardSettings = vm.TestActions.FirstOrDefault(x => x.ClientSettings.Any());
             if (dashboardSettings != null)
             {

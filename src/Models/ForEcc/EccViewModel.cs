@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
+using CYTENIA.Advance.TDP.DT.Models.ForEcs;
 using CYTENIA.Advance.TDP.DT.Models.Shared;
 using CYTENIA.Advance.TDP.DT.Utils;
 
@@ -12,8 +13,8 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcc
 
         public EccViewModel()
         {
-            RoleName = Utils.LocExtension.GetResourceByKey("EccMode");
-            ExplanationText = Utils.LocExtension.GetResourceByKey("EccExplanation");
+            RoleName = LocExtension.GetResourceByKey("EccMode");
+            ExplanationText = LocExtension.GetResourceByKey("EccExplanation");
             conectivityClient = new EccConfigTesting();
             conectivityClient.ActionStarted += ConectivityClientOnActionStarted;
             // The finished flag is set straight from the event, off the UI thread.
@@ -73,7 +74,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcc
         {
             // Endpoints found earlier are cleared before a new discovery pass.
             Endpoints.Clear();
-            DiscoveryClient.AutoDiscovery(typeof(CYTENIA.Advance.TDP.DT.Models.ForEcs.IEcConsoleServiceTest));
+            DiscoveryClient.AutoDiscovery(typeof(IEcConsoleServiceTest));
         }
 
         private void ConectivityClientOnActionStarted(TestConnectivityViewModel action)

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading.Tasks;
+using CYTENIA.Advance.TDP.DT.Models.Shared;
 using CYTENIA.Advance.TDP.DT.StatusBar;
 using CYTENIA.Advance.TDP.DT.Utils;
 
@@ -13,8 +16,8 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
     /// </summary>
     internal class EcsConfigTesting : CommonConfigTesting
     {
-        private readonly System.Collections.Generic.IDictionary<int, Func<bool>> testActions;
-        private readonly System.Collections.Generic.Dictionary<int, Func<bool>> stopActions;
+        private readonly IDictionary<int, Func<bool>> testActions;
+        private readonly Dictionary<int, Func<bool>> stopActions;
         private string proxyAddr;
 
         public EcsConfigTesting()
@@ -22,7 +25,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             // Steps run in ascending key order, so the services started by step 1 are up before
             // the later checks run; ActionsCount reports how many steps exist, not their largest
             // key.
-            testActions = new System.Collections.Generic.Dictionary<int, Func<bool>>
+            testActions = new Dictionary<int, Func<bool>>
                 {
                     {1, StartServices},
                     {2, () => CanWriteInMyDocuments("Cytenia.Advance.Tdp.ExamCentreService")},
@@ -33,7 +36,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
                 };
 
             // Stop order mirrors start order by service index 0, 1, 2.
-            stopActions = new System.Collections.Generic.Dictionary<int, Func<bool>>()
+            stopActions = new Dictionary<int, Func<bool>>()
                 {
                     {0, () => StopService(0, "StopEccService".GetResourceByKey(), "StopEccFail".GetResourceByKey())},
                     {1, () => StopService(1, "StopConnectionChannelDashboard".GetResourceByKey(), "FailToStopDahsboardService".GetResourceByKey())},
@@ -43,7 +46,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
 
         private bool StartServices()
         {
-            var action = new Models.Shared.TestConnectivityViewModel
+            var action = new TestConnectivityViewModel
                 {
                     ActionName = "StartServerEmulator".GetResourceByKey()
                 };
@@ -78,7 +81,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             TestRunning = true;
             // The steps run on a background task, so Start returns at once; callers watch
             // TestRunning or the end event instead of waiting.
-            System.Threading.Tasks.Task.Factory.StartNew(() =>
+            Task.Factory.StartNew(() =>
                 {
                     // Every step runs even when an earlier one fails, because each return value is
                     // ignored here.
@@ -101,7 +104,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
         
         private bool VerifyNetVersion()
         {
-            var action = new Models.Shared.TestConnectivityViewModel
+            var action = new TestConnectivityViewModel
                 {
                     ActionName = "CheckIfNetFrameworkExist".GetResourceByKey(),
                     ActionResult = true
@@ -117,7 +120,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
 
         private bool DownloadPackageFromAwardingBody()
         {
-            var action = new Models.Shared.TestConnectivityViewModel
+            var action = new TestConnectivityViewModel
                 {
                     ActionName = "DownloadFromAbDashboard".GetResourceByKey()
                 };
@@ -128,7 +131,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
                 proxy = GetFileService(); 
                 // The server test download counts as a success only if exactly 20000 bytes arrive;
                 // one byte more or fewer is a failure.
-                using (var stream = new System.IO.MemoryStream(Constants.StreamTestBuffer))
+                using (var stream = new MemoryStream(Constants.StreamTestBuffer))
                 {
                     using (var outputStream = proxy.TestDownload())
                     {
@@ -181,7 +184,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
 
         private bool UploadResponsesToAwardingBody()
         {
-            var action = new Models.Shared.TestConnectivityViewModel
+            var action = new TestConnectivityViewModel
             {
                 ActionName = "UploadToAbDashboard".GetResourceByKey()
             };
@@ -192,7 +195,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
                 proxy = GetFileService();
                 // Sends 20000 zero bytes, and the server's boolean reply decides the result.
                 var testData = new byte[Constants.StreamTestBuffer];
-                using (var stream = new System.IO.MemoryStream(testData))
+                using (var stream = new MemoryStream(testData))
                 {
                     var result = proxy.TestUpload(stream);
                     action.ActionResult = result;
@@ -249,7 +252,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
             {
                 // A proxy string that is not a valid absolute URI throws here, and the general
                 // catch in the caller reports it as an unknown error.
-                binding.ProxyAddress = new System.Uri(proxyAddr);
+                binding.ProxyAddress = new Uri(proxyAddr);
                 binding.BypassProxyOnLocal = false;
                 binding.UseDefaultWebProxy = false;
                 // Stores the proxy app-wide so that other parts of the application can use the
@@ -265,7 +268,7 @@ namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
         /// <summary>
         /// Always returns false, so a catch block can hand back its result directly.
         /// </summary>
-        private bool HandleException(Exception ex, Models.Shared.TestConnectivityViewModel action, string errorMesage)
+        private bool HandleException(Exception ex, TestConnectivityViewModel action, string errorMesage)
         {
             action.ActionResult = false;
             action.Message = errorMesage;
