@@ -1,3 +1,0 @@
-namespace CYTENIA.Advance.TDP.DT.Models.ForEcs
-{
-}
