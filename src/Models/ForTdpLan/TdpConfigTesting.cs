@@ -6,8 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Threading.Tasks;
-using TestConnectivityViewModel = CYTENIA.Advance.TDP.DT.Models.Shared.TestConnectivityViewModel;
-using ClientSettings = CYTENIA.Advance.TDP.DT.Models.Shared.ClientSettings;
 using CYTENIA.Advance.TDP.DT.StatusBar;
 using CYTENIA.Advance.TDP.DT.Models.ForEcs;
 
